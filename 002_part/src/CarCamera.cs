@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class CarCamera : MonoBehaviour {
+
+	public Transform target;
+}
