@@ -286,8 +286,8 @@ namespace UnityEngine {
 				if (prefs == null) {
 					prefs = new Dictionary<string, string>();
 					if (File.Exists(path))
-						foreach (string line in File.ReadAllLines(path))
-							prefs[line.Split('\t')[0]] = line.Split('\t')[1];
+						foreach (string[] pair in File.ReadAllLines(path).Select(line => line.Split('\t')))
+							prefs[pair[0]] = pair[1];
 				}
 				return prefs;
 			}
