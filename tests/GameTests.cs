@@ -42,11 +42,14 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void J1_SameDayFuelTopUpStopsAtTotalFuel () {
+	public void J1_SameDayFuelTopUpAddsAFuelAnHourUpToTotalFuel () {
 		SameDay(DateTime.Now.Hour, 3);
 		Host.Load(0);
 		Assert.Equal(0.3f, GameObject.Find("Fuel").GetComponent<UISlider>().sliderValue);
-		SameDay(DateTime.Now.Hour - 2, 5);
+		SameDay(DateTime.Now.Hour - 1, 3);
+		Host.Load(0);
+		Assert.Equal(4, PlayerPrefs.GetInt(GameSetting.TOTAL_FUEL_KEY, 0));
+		SameDay(DateTime.Now.Hour - 2, 9);
 		Host.Load(0);
 		Assert.Equal(GameSetting.TOTAL_FUEL, PlayerPrefs.GetInt(GameSetting.TOTAL_FUEL_KEY, 0));
 	}
@@ -115,27 +118,35 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void J6_CarShopSellsACarForItsPriceAndTicketsThenRaces () {
-		PlayerPrefs.SetString(GameSetting.PLAYER_COINS_KEY, "105000");
-		PlayerPrefs.SetString(GameSetting.PLAYER_TICKETS_KEY, "7");
+	public void J6_CarShopSellsCarsForTheirPriceAndTicketsThenRaces () {
+		PlayerPrefs.SetString(GameSetting.PLAYER_COINS_KEY, "223500");
+		PlayerPrefs.SetString(GameSetting.PLAYER_TICKETS_KEY, "15");
 		Host.Load(4);
 		Host.Command("ClickInnerGarage"); // the daily bonus adds 1500
 		Host.Command("OnClickItem3");
 		Assert.Equal("5", Text("CarTickets"));
 		Host.Command("OnClickUnLock");
 		Assert.Equal(GameSetting.SUCCES_POPUP_BGNAME, Popup());
-		Assert.Equal("1500", Text("Coins"));
-		Assert.Equal("2", PlayerPrefs.GetString(GameSetting.PLAYER_TICKETS_KEY));
+		Assert.Equal("120000", Text("Coins"));
+		Assert.Equal("10", PlayerPrefs.GetString(GameSetting.PLAYER_TICKETS_KEY));
 		Assert.Equal(GameSetting.UNLOCKED_KEY, PlayerPrefs.GetString(GameSetting.CAR_LOCKED_KEYS[2]));
+		Host.Command("OnClickItem4");
+		Host.Command("OnClickUnLock");
+		Assert.Equal("0", Text("Coins"));
+		Assert.Equal("0", PlayerPrefs.GetString(GameSetting.PLAYER_TICKETS_KEY));
 		Host.Command("OnClickGoRace");
 		Assert.Equal(3, Application.loadedLevel);
-		Assert.Equal("PlayerCar3", GameObject.FindWithTag("Car").name);
+		Assert.Equal("PlayerCar4", GameObject.FindWithTag("Car").name);
 	}
 
 	[Fact]
 	public void J7_PaintShopSavesThePickedColourForTheChosenCar () {
 		PlayerPrefs.SetInt("CarId", 2);
+		PlayerPrefs.SetInt(GameSetting.CURRENT_PLAYER_CAR_COLORS[2], 2);
 		Host.Load(4);
+		Host.Command("ClickModify");
+		Host.Command("OnClickGoBack");
+		Assert.Equal(2, PlayerPrefs.GetInt(GameSetting.CURRENT_PLAYER_CAR_COLORS[2], 0));
 		Host.Command("ClickModify");
 		Assert.Equal("car3", GameObject.FindWithTag("Car").name);
 		Host.Command("ClickColor5");
@@ -224,5 +235,7 @@ public class GameTests {
 		Host.Command("move Car 45");
 		Assert.Equal("1", Text("Your place"));
 		Assert.Equal(new[] {"5", "4", "3", "2"}, new[] {1, 2, 3, 4}.Select(i => Text("AI car " + i + " place")));
+		Host.Command("move aicar 45"); // ahead of the player, the other three behind
+		Assert.Equal("2", Text("Your place"));
 	}
 }

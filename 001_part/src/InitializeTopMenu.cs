@@ -99,11 +99,11 @@ public class InitializeTopMenu : MonoBehaviour {
 			int hoursAway = currentHour - lastLogInHour;
 			// add fuel ruler
 			if ( hoursAway == 1) {
-				intAvailableFuel +=  intAvailableFuel + 2;
+				intAvailableFuel += 1;
 				PlayerPrefs.SetInt(GameSetting.HOUR_KEY,currentHour);
 			}
 			else if (hoursAway >= 2){
-				intAvailableFuel += intAvailableFuel + 2;
+				intAvailableFuel += 2;
 				PlayerPrefs.SetInt(GameSetting.HOUR_KEY,currentHour);
 
 			}

@@ -93,6 +93,7 @@ public class InnerGarageListener : MonoBehaviour {
 		carId = carID - 1;
 		Debug.Log ("Prefabs/car"+carID);
 		loadCar("Prefabs/car"+carID);
+		carSelectionID = (short) (1 + PlayerPrefs.GetInt(GameSetting.CURRENT_PLAYER_CAR_COLORS[carId],0)); // the colour kept if none is picked
 
 		// lets hide properties sprit
 		sprtCarProp.alpha = 0;
@@ -110,7 +111,7 @@ public class InnerGarageListener : MonoBehaviour {
 		CarSelectionScrollView.SetActive(t);
 		sprtBgColorsBar.SetActive( !t );
 
-		ApplyColor(GameSetting.CAR_COLORS_VALUE[ PlayerPrefs.GetInt(GameSetting.CURRENT_PLAYER_CAR_COLORS[0],0)]);
+		ApplyColor(GameSetting.CAR_COLORS_VALUE[ PlayerPrefs.GetInt(GameSetting.CURRENT_PLAYER_CAR_COLORS[carId],0)]);
 	}
 
 	
@@ -350,6 +351,7 @@ public class InnerGarageListener : MonoBehaviour {
 			
 			PlayerPrefs.SetString(GameSetting.PLAYER_COINS_KEY, intPlayerCoins.ToString());
 			PlayerPrefs.SetString(GameSetting.PLAYER_TICKETS_KEY, intPlayerTickets.ToString());
+			lblPlayerTickets.text = intPlayerTickets.ToString();
 
 			PlayerPrefs.SetString(GameSetting.CAR_LOCKED_KEYS[i], GameSetting.UNLOCKED_KEY);
 			

@@ -16,7 +16,7 @@ public class AIWheel {
 	// Skidmarking
 	public int lastSkidmark = -1;
 	public Vector3 lastEmitPosition = Vector3.zero;
-	public float lastEmitTime = Time.time;
+	public float lastEmitTime;
 	
 	// Sound states
 	public Vector3 wheelVelo = Vector3.zero;

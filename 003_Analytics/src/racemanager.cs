@@ -59,14 +59,6 @@ public class RaceManager : MonoBehaviour
 						place = 5;
 					}
 				}
-				else if (distance > current || playerLap >= currentLap)
-				{
-					place--;
-					if (place < 1)
-					{
-						place = 1;
-					}
-				}
 			}
 			Array.Sort (reorder);
 			for (int i = 0; i < reorder.Length; i++)
