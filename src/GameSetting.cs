@@ -35,17 +35,17 @@ public class GameSetting {
 	public static string[] CURRENT_PLAYER_CAR_COLORS = {"playerCar1Color", "playerCar2Color", "playerCar3Color", "playerCar4Color", "playerCar5Color","playerCar6Color", "playerCar7Color"};
 
 	// tickets each car costs beside its price
-	public static int [] CAR_TICKETS_VALue = {0,0,5,10,15,20,25};
+	public static int [] CAR_TICKETS_VALUE = {0,0,5,10,15,20,25};
 
 	public static string [] MY_CARS_ICONS = {"car1Icon","car2Icon","car3Icon","car4Icon","car5Icon","car6Icon","car7Icon"};
 
 	// the popup's background, which holds its message
-	public const string SUCCES_POPUP_BGNAME = "successPopup";
+	public const string SUCCESS_POPUP_BGNAME = "successPopup";
 	public const string NOCOIN_POPUP_BGNAME = "noCoinsPopup";
 	public const string NOFUEL_POPUP_BGNAME = "noFuelPopup";
 
 	// popup window
-	public static void popUpMesaage (GameObject messageBox) {
+	public static void popUpMessage (GameObject messageBox) {
 		TweenScale tS = messageBox.AddComponent<TweenScale>();
 		tS.from = new Vector3(10f,10f,10f);
 		tS.to = new Vector3(360f,360f,360f);

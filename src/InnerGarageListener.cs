@@ -19,7 +19,7 @@ public class InnerGarageListener : MonoBehaviour {
 
 	// car
 	public GameObject cylinder;
-	char itemSelction;
+	char itemSelection;
 	int carId;
 
 	public GameObject MessageBox;
@@ -81,13 +81,13 @@ public class InnerGarageListener : MonoBehaviour {
 	}
 
 	void initCarGarage(){
-		enableCarPaintGarge(true);
+		enableCarPaintGarage(true);
 		
 
 }
 	void initPaintGarage(){
 
-		enableCarPaintGarge(false);
+		enableCarPaintGarage(false);
 		// load the car
 		int carID = 1 + PlayerPrefs.GetInt("CarId",0);
 		carId = carID - 1;
@@ -100,13 +100,13 @@ public class InnerGarageListener : MonoBehaviour {
 
 
 		LockButton.SetActive(false);
-		enableCarPaintGarge(false);
+		enableCarPaintGarage(false);
 		
 		
 		
 	}
 
-	void enableCarPaintGarge( bool t){
+	void enableCarPaintGarage( bool t){
 		PaintSelectionScrollView.SetActive(!t);
 		CarSelectionScrollView.SetActive(t);
 		sprtBgColorsBar.SetActive( !t );
@@ -142,8 +142,8 @@ public class InnerGarageListener : MonoBehaviour {
 		    PlayerPrefs.GetString(GameSetting.CAR_LOCKED_KEYS[1],"Nothing") == "Locked" ) {
 			LockButton.SetActive(true);
 			lblCarPrice.text = CAR_PRICE_VALUE[carSelectionID-1].ToString();
-			lblcarTickets.text = GameSetting.CAR_TICKETS_VALue[carSelectionID-1].ToString();
-			itemSelction = 'b';
+			lblcarTickets.text = GameSetting.CAR_TICKETS_VALUE[carSelectionID-1].ToString();
+			itemSelection = 'b';
 		}else {
 			carId = carSelectionID-1;
 			LockButton.SetActive(false);
@@ -163,8 +163,8 @@ public class InnerGarageListener : MonoBehaviour {
 
 			LockButton.SetActive(true);
 			lblCarPrice.text = CAR_PRICE_VALUE[carSelectionID-1].ToString();
-			lblcarTickets.text = GameSetting.CAR_TICKETS_VALue[carSelectionID-1].ToString();
-			itemSelction = 'c';
+			lblcarTickets.text = GameSetting.CAR_TICKETS_VALUE[carSelectionID-1].ToString();
+			itemSelection = 'c';
 			
 		}else {
 			LockButton.SetActive(false);
@@ -184,8 +184,8 @@ public class InnerGarageListener : MonoBehaviour {
 		    PlayerPrefs.GetString(GameSetting.CAR_LOCKED_KEYS[3],"Nothing") == "Locked" ) {
 			LockButton.SetActive(true);
 			lblCarPrice.text = CAR_PRICE_VALUE[carSelectionID-1].ToString();
-			lblcarTickets.text = GameSetting.CAR_TICKETS_VALue[carSelectionID-1].ToString();
-			itemSelction = 'd';
+			lblcarTickets.text = GameSetting.CAR_TICKETS_VALUE[carSelectionID-1].ToString();
+			itemSelection = 'd';
 		}else {
 			LockButton.SetActive(false);
 			carId = carSelectionID-1;
@@ -202,8 +202,8 @@ public class InnerGarageListener : MonoBehaviour {
 		    PlayerPrefs.GetString(GameSetting.CAR_LOCKED_KEYS[4],"Nothing") == "Locked" ) {
 			LockButton.SetActive(true);
 			lblCarPrice.text = CAR_PRICE_VALUE[carSelectionID-1].ToString();
-			lblcarTickets.text = GameSetting.CAR_TICKETS_VALue[carSelectionID-1].ToString();
-			itemSelction = 'e';
+			lblcarTickets.text = GameSetting.CAR_TICKETS_VALUE[carSelectionID-1].ToString();
+			itemSelection = 'e';
 		}else {
 			LockButton.SetActive(false);
 			carId = carSelectionID-1;
@@ -220,8 +220,8 @@ public class InnerGarageListener : MonoBehaviour {
 		    PlayerPrefs.GetString(GameSetting.CAR_LOCKED_KEYS[5],"Nothing") == "Locked" ) {
 			LockButton.SetActive(true);
 			lblCarPrice.text = CAR_PRICE_VALUE[carSelectionID-1].ToString();
-			lblcarTickets.text = GameSetting.CAR_TICKETS_VALue[carSelectionID-1].ToString();
-			itemSelction = 'f';
+			lblcarTickets.text = GameSetting.CAR_TICKETS_VALUE[carSelectionID-1].ToString();
+			itemSelection = 'f';
 		}else {
 			LockButton.SetActive(false);
 			carId = carSelectionID-1;
@@ -238,8 +238,8 @@ public class InnerGarageListener : MonoBehaviour {
 		    PlayerPrefs.GetString(GameSetting.CAR_LOCKED_KEYS[6],"Nothing") == "Locked" ) {
 			LockButton.SetActive(true);
 			lblCarPrice.text = CAR_PRICE_VALUE[carSelectionID-1].ToString();
-			lblcarTickets.text = GameSetting.CAR_TICKETS_VALue[carSelectionID-1].ToString();
-			itemSelction = 'g';
+			lblcarTickets.text = GameSetting.CAR_TICKETS_VALUE[carSelectionID-1].ToString();
+			itemSelection = 'g';
 		}else {
 			LockButton.SetActive(false);
 			carId = carSelectionID-1;
@@ -287,27 +287,27 @@ public class InnerGarageListener : MonoBehaviour {
 	public void OnClickUnLock() {
 		
 		Debug.Log ("uhnlock calledddddd******");
-		if (itemSelction == 'b') {
+		if (itemSelection == 'b') {
 
 			unLockCar(1);
 			
-		}else if (itemSelction == 'c') {
+		}else if (itemSelection == 'c') {
 
 			unLockCar(2);
 			
-		}else if (itemSelction == 'd') {
+		}else if (itemSelection == 'd') {
 
 			unLockCar(3);
 			
-		}else if (itemSelction == 'e') {
+		}else if (itemSelection == 'e') {
 			
 			unLockCar(4);
 			
-		}else if (itemSelction == 'f') {
+		}else if (itemSelection == 'f') {
 
 			unLockCar(5);
 			
-		}else if (itemSelction == 'g') {
+		}else if (itemSelection == 'g') {
 
 			unLockCar(6);
 			
@@ -319,7 +319,7 @@ public class InnerGarageListener : MonoBehaviour {
 	void unLockAllCars() {
 
 		if ( PlayerPrefs.GetString(GameSetting.CAR_LOCKED_KEYS[3]) != GameSetting.UNLOCKED_KEY) {
-			popUpMesaage("Thank you for\npurches.\nYou have\nsucccesfully\nunlocked all\nthe cars. ");
+			popUpMessage("Thank you for\npurches.\nYou have\nsucccesfully\nunlocked all\nthe cars. ");
 
 		}
 
@@ -330,7 +330,7 @@ public class InnerGarageListener : MonoBehaviour {
 		
 		LockButton.SetActive(false);
 		UnLockAllButton.SetActive(false);
-		popUpMesaage("Thank you for\npurches.\nYou have\nsucccesfully\nunlocked all\nthe cars. ");
+		popUpMessage("Thank you for\npurches.\nYou have\nsucccesfully\nunlocked all\nthe cars. ");
 		
 	}
 	
@@ -344,10 +344,10 @@ public class InnerGarageListener : MonoBehaviour {
 
 
 		if ( intPlayerCoins >= CAR_PRICE_VALUE[i]  && 
-		    intPlayerTickets >= GameSetting.CAR_TICKETS_VALue[i]) {
+		    intPlayerTickets >= GameSetting.CAR_TICKETS_VALUE[i]) {
 			
 			intPlayerCoins -= CAR_PRICE_VALUE[i];
-			intPlayerTickets -= GameSetting.CAR_TICKETS_VALue[i];
+			intPlayerTickets -= GameSetting.CAR_TICKETS_VALUE[i];
 			
 			PlayerPrefs.SetString(GameSetting.PLAYER_COINS_KEY, intPlayerCoins.ToString());
 			PlayerPrefs.SetString(GameSetting.PLAYER_TICKETS_KEY, intPlayerTickets.ToString());
@@ -358,20 +358,20 @@ public class InnerGarageListener : MonoBehaviour {
 			LockButton.SetActive(false);
 
 			carId = i;
-			bgSprtMsg.spriteName = GameSetting.SUCCES_POPUP_BGNAME;
-			popUpMesaage(" You have\n succcesfully\n unlocked the car.\n Get More Cash ");
+			bgSprtMsg.spriteName = GameSetting.SUCCESS_POPUP_BGNAME;
+			popUpMessage(" You have\n succcesfully\n unlocked the car.\n Get More Cash ");
 
 		}else{
 
 			bgSprtMsg.spriteName = GameSetting.NOCOIN_POPUP_BGNAME;
 
-			GameSetting.popUpMesaage(MessageBox);
+			GameSetting.popUpMessage(MessageBox);
 		}
 		
 	}
 	
 	// popup window
-	void popUpMesaage ( string message) {
+	void popUpMessage ( string message) {
 		TweenScale tS = MessageBox.AddComponent<TweenScale>();
 		tS.from = new Vector3(10f,10f,10f);
 		tS.to = new Vector3(360f,360f,360f);

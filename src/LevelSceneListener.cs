@@ -20,7 +20,7 @@ public class LevelSceneListener : MonoBehaviour {
 	private string [] LEVEL_TICKETS_KEYS = {"LEVEL_TICKET1","LEVEL_TICKET2","LEVEL_TICKET3","LEVEL_TICKET4","LEVEL_TICKET5","LEVEL_TICKET6","LEVEL_TICKET7"};
 
 	private int [] LEVEL_PRICE_VALUE = {0,30000,60000,120000,240000,480000,960000};
-	private int [] LEVEL_TICKETS_VALue = {0, 0, 0, 0,0,15,25};
+	private int [] LEVEL_TICKETS_VALUE = {0, 0, 0, 0,0,15,25};
 
 	void Awake() {
 		MoPubAds.loadAd(MoPubAds._interstitialOnSelectionId,MoPubAds._locSelectionScene);
@@ -120,25 +120,25 @@ public class LevelSceneListener : MonoBehaviour {
 	void levelUnlock(int i) {
 		
 		
-		int Levelprice = 0;
+		int levelPrice = 0;
 		int levelTickets = 0;
 		
-		Levelprice = LEVEL_PRICE_VALUE[i];
-		levelTickets = LEVEL_TICKETS_VALue[i];
+		levelPrice = LEVEL_PRICE_VALUE[i];
+		levelTickets = LEVEL_TICKETS_VALUE[i];
 
-		if ( GameSetting.CheckCoinsAndTickets(Levelprice,levelTickets)) {
+		if ( GameSetting.CheckCoinsAndTickets(levelPrice,levelTickets)) {
 
 			lblLevelName[i].text = "Comming Soon";
 			LockBars[i].SetActive(false);
 			PlayerPrefs.SetString(LEVEL_LOCKED_KEYS[i], GameSetting.UNLOCKED_KEY);
-			bgSprtMsg.spriteName = GameSetting.SUCCES_POPUP_BGNAME;
+			bgSprtMsg.spriteName = GameSetting.SUCCESS_POPUP_BGNAME;
 
-			GameSetting.popUpMesaage(MessageBox);
+			GameSetting.popUpMessage(MessageBox);
 
 		} else {
 
 			bgSprtMsg.spriteName = GameSetting.NOCOIN_POPUP_BGNAME;
-			GameSetting.popUpMesaage(MessageBox);
+			GameSetting.popUpMessage(MessageBox);
 		}
 		
 	}
@@ -167,7 +167,7 @@ public class LevelSceneListener : MonoBehaviour {
 			
 			Debug.Log("your fuel is not enough");
 			bgSprtMsg.spriteName = GameSetting.NOFUEL_POPUP_BGNAME;
-			GameSetting.popUpMesaage(MessageBox);
+			GameSetting.popUpMessage(MessageBox);
 
 		}
 		

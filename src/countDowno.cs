@@ -41,9 +41,9 @@ public class countDowno : MonoBehaviour {
 
 		GameObject playerCar = Resources.Load("Prefabs/PlayerCar"+id) as GameObject;
 		GameObject PlayerCarObj = (GameObject)Instantiate(playerCar,playerCar.transform.position,playerCar.transform.rotation);
-		GameObject PlayerCar  = GameObject.FindGameObjectWithTag("playerBody") as GameObject;
+		GameObject PlayerCarBody = GameObject.FindGameObjectWithTag("playerBody") as GameObject;
 		
-		PlayerCar.GetComponent<Renderer>().material.SetColor("_DiffuseColor", CAR_COLORS_VALUE[PlayerPrefs.GetInt(CURRENT_PLAYER_CAR_COLORS[id-1],5)]);
+		PlayerCarBody.GetComponent<Renderer>().material.SetColor("_DiffuseColor", CAR_COLORS_VALUE[PlayerPrefs.GetInt(CURRENT_PLAYER_CAR_COLORS[id-1],5)]);
 		
 		car =PlayerCarObj;
 
@@ -61,14 +61,14 @@ public class countDowno : MonoBehaviour {
 			Debug.Log("aicar1 is null");
 		
 		Car playerDrivingscript = (Car)car.GetComponent(typeof(Car));
-		NitroScript nitroScrpt = (NitroScript)car.GetComponent(typeof(NitroScript));
+		NitroScript nitroScript = (NitroScript)car.GetComponent(typeof(NitroScript));
 
 		AICarScript AIDrivingscript = (AICarScript)AiCar1.GetComponent(typeof(AICarScript));
 		AICarScript AIDrivingscript2 = (AICarScript)AiCar2.GetComponent(typeof(AICarScript));
 		AICarScript AIDrivingscript3 = (AICarScript)AiCar3.GetComponent(typeof(AICarScript));
 		AICarScript AIDrivingscript4 = (AICarScript)AiCar4.GetComponent(typeof(AICarScript));
 		
-		nitroScrpt.enabled = false;
+		nitroScript.enabled = false;
 
 		AIDrivingscript.enabled = false;
 		AIDrivingscript2.enabled = false;
@@ -116,7 +116,7 @@ public class countDowno : MonoBehaviour {
 		AIDrivingscript4.enabled = true;
 		
 		//Nitro Script
-		nitroScrpt.enabled = true;
+		nitroScript.enabled = true;
 		gplayUIScript.sprtCoundown.enabled = false;
         
         GameObject.FindGameObjectWithTag("scamera").SetActive(false);

@@ -126,7 +126,7 @@ public class GameTests {
 		Host.Command("OnClickItem3");
 		Assert.Equal("5", Text("CarTickets"));
 		Host.Command("OnClickUnLock");
-		Assert.Equal(GameSetting.SUCCES_POPUP_BGNAME, Popup());
+		Assert.Equal(GameSetting.SUCCESS_POPUP_BGNAME, Popup());
 		Assert.Equal("120000", Text("Coins"));
 		Assert.Equal("10", PlayerPrefs.GetString(GameSetting.PLAYER_TICKETS_KEY));
 		Assert.Equal(GameSetting.UNLOCKED_KEY, PlayerPrefs.GetString(GameSetting.CAR_LOCKED_KEYS[2]));
@@ -172,7 +172,7 @@ public class GameTests {
 		Assert.Equal(GameSetting.NOCOIN_POPUP_BGNAME, Popup());
 		Assert.Equal("480000", PlayerPrefs.GetString(GameSetting.PLAYER_COINS_KEY));
 		Host.Command("clickLevel2");
-		Assert.Equal(GameSetting.SUCCES_POPUP_BGNAME, Popup());
+		Assert.Equal(GameSetting.SUCCESS_POPUP_BGNAME, Popup());
 		Assert.Equal("450000", PlayerPrefs.GetString(GameSetting.PLAYER_COINS_KEY));
 		Assert.Equal("14", PlayerPrefs.GetString(GameSetting.PLAYER_TICKETS_KEY));
 		Assert.Null(GameObject.Find("Lock2"));
