@@ -23,7 +23,7 @@ public class InitializeTopMenu : MonoBehaviour {
 
 		}
 
-		fuelSlider.sliderValue = (float) intTotalFuel / 10f ; // sliderValue is between 0 and 1
+		fuelSlider.sliderValue = (float) intTotalFuel / GameSetting.TOTAL_FUEL; // sliderValue is between 0 and 1
 
 
 		lblPlayerCoins.text = PlayerPrefs.GetString(GameSetting.PLAYER_COINS_KEY,"1500"); 

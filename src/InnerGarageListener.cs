@@ -324,7 +324,7 @@ public class InnerGarageListener : MonoBehaviour {
 		}
 
 		for ( int i = 0; i < 5; i ++) {
-			PlayerPrefs.SetString(GameSetting.CAR_LOCKED_KEYS[i], "UnLocked");
+			PlayerPrefs.SetString(GameSetting.CAR_LOCKED_KEYS[i], GameSetting.UNLOCKED_KEY);
 			
 		}
 		
@@ -336,11 +336,8 @@ public class InnerGarageListener : MonoBehaviour {
 	
 	void unLockCar(int i) {
 
-		int intPlayerCoins = 0;
-		int intPlayerTickets = 0;
-
-		intPlayerCoins = int.Parse(lblPlayerCoins.text);
-		intPlayerTickets = int.Parse (lblPlayerTickets.text);
+		int intPlayerCoins = int.Parse(lblPlayerCoins.text);
+		int intPlayerTickets = int.Parse (lblPlayerTickets.text);
 
 
 		if ( intPlayerCoins >= CAR_PRICE_VALUE[i]  && 

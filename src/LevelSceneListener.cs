@@ -120,13 +120,7 @@ public class LevelSceneListener : MonoBehaviour {
 	void levelUnlock(int i) {
 		
 		
-		int levelPrice = 0;
-		int levelTickets = 0;
-		
-		levelPrice = LEVEL_PRICE_VALUE[i];
-		levelTickets = LEVEL_TICKETS_VALUE[i];
-
-		if ( GameSetting.CheckCoinsAndTickets(levelPrice,levelTickets)) {
+		if ( GameSetting.CheckCoinsAndTickets(LEVEL_PRICE_VALUE[i],LEVEL_TICKETS_VALUE[i])) {
 
 			lblLevelName[i].text = "Comming Soon";
 			LockBars[i].SetActive(false);

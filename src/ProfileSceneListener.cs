@@ -20,7 +20,7 @@ public class ProfileSceneListener : MonoBehaviour {
 
 
 		profileLbls[0].text = PlayerPrefs.GetString(GameSetting.PLAYER_COINS_KEY,"3000");
-		profileLbls[1].text = PlayerPrefs.GetString(GameSetting.PLAYER_TICKETS_KEY,"0");
+		profileLbls[1].text = PlayerPrefs.GetString(GameSetting.PLAYER_TICKETS_KEY,GameSetting.PLAYER_TICKETS);
 
 		profileLbls[2].text = PlayerPrefs.GetString(GameSetting.KEY_PLAY_TIME,"00:00:00");
 		profileLbls[4].text = PlayerPrefs.GetString(GameSetting.KEY_PLAY_TIME,"00:00:00");

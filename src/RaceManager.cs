@@ -72,10 +72,10 @@ public class RaceManager : MonoBehaviour
 					}
 				}
 			}
-			lblCarPositions [0].text = ((int)currentOrder [0]).ToString () + string.Empty;
-			lblCarPositions [1].text = ((int)currentOrder [1]).ToString () + string.Empty;
-			lblCarPositions [2].text = ((int)currentOrder [2]).ToString () + string.Empty;
-			lblCarPositions [3].text = ((int)currentOrder [3]).ToString () + string.Empty;
+			lblCarPositions [0].text = ((int)currentOrder [0]).ToString ();
+			lblCarPositions [1].text = ((int)currentOrder [1]).ToString ();
+			lblCarPositions [2].text = ((int)currentOrder [2]).ToString ();
+			lblCarPositions [3].text = ((int)currentOrder [3]).ToString ();
 			if (place >= 4)
 			{
 				lblPosition.text = place.ToString ();

@@ -41,7 +41,7 @@ public class countDowno : MonoBehaviour {
 
 		GameObject playerCar = Resources.Load("Prefabs/PlayerCar"+id) as GameObject;
 		GameObject PlayerCarObj = (GameObject)Instantiate(playerCar,playerCar.transform.position,playerCar.transform.rotation);
-		GameObject PlayerCarBody = GameObject.FindGameObjectWithTag("playerBody") as GameObject;
+		GameObject PlayerCarBody = GameObject.FindGameObjectWithTag("playerBody");
 		
 		PlayerCarBody.GetComponent<Renderer>().material.SetColor("_DiffuseColor", CAR_COLORS_VALUE[PlayerPrefs.GetInt(CURRENT_PLAYER_CAR_COLORS[id-1],5)]);
 		
