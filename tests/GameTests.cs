@@ -32,7 +32,7 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void J1_TopBarGivesTheDailyBonusOnceADay () {
+	public void TopBarGivesTheDailyBonusOnceADay () {
 		Host.Load(0);
 		Assert.Equal("3000", Text("Coins"));
 		Assert.Equal("0", Text("Tickets"));
@@ -42,7 +42,7 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void J1_SameDayFuelTopUpAddsAFuelAnHourUpToTotalFuel () {
+	public void SameDayFuelTopUpAddsAFuelAnHourUpToTotalFuel () {
 		SameDay(DateTime.Now.Hour, 3);
 		Host.Load(0);
 		Assert.Equal(0.3f, GameObject.Find("Fuel").GetComponent<UISlider>().sliderValue);
@@ -55,7 +55,7 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void J2_LeaderBoardShowsCoinsAndBestTime () {
+	public void LeaderBoardShowsCoinsAndBestTime () {
 		PlayerPrefs.SetString(GameSetting.PLAYER_COINS_KEY, "4200");
 		Host.Load(1);
 		Assert.Equal("4200", Text("Coins"));
@@ -65,7 +65,7 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void J3_ProfileShowsThePlayer () {
+	public void ProfileShowsThePlayer () {
 		PlayerPrefs.SetString(GameSetting.PLAYER_TICKETS_KEY, "12");
 		PlayerPrefs.SetString(GameSetting.OWN_CARS_KEY, "3");
 		Host.Load(2);
@@ -77,7 +77,7 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void J4_MyCarsLightsAndCountsTheUnlockedCars () {
+	public void MyCarsLightsAndCountsTheUnlockedCars () {
 		PlayerPrefs.SetString(GameSetting.CAR_LOCKED_KEYS[2], GameSetting.UNLOCKED_KEY);
 		Host.Load(10);
 		Assert.Equal(255, GameObject.Find("CarIcon3").GetComponent<UISprite>().alpha);
@@ -88,7 +88,7 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void J5_OuterGarageShowsTheChosenCarAndLeadsOn () {
+	public void OuterGarageShowsTheChosenCarAndLeadsOn () {
 		PlayerPrefs.SetInt("CarId", 2);
 		PlayerPrefs.SetInt(GameSetting.CURRENT_PLAYER_CAR_COLORS[2], 4);
 		Host.Load(4);
@@ -103,7 +103,7 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void J6_CarShopWithoutEnoughCoinsShowsTheNoCoinsPopup () {
+	public void CarShopWithoutEnoughCoinsShowsTheNoCoinsPopup () {
 		Host.Load(4);
 		Host.Command("ClickInnerGarage");
 		Host.Command("OnClickItem2");
@@ -118,7 +118,7 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void J6_CarShopSellsCarsForTheirPriceAndTicketsThenRaces () {
+	public void CarShopSellsCarsForTheirPriceAndTicketsThenRaces () {
 		PlayerPrefs.SetString(GameSetting.PLAYER_COINS_KEY, "223500");
 		PlayerPrefs.SetString(GameSetting.PLAYER_TICKETS_KEY, "15");
 		Host.Load(4);
@@ -140,7 +140,7 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void J7_PaintShopSavesThePickedColourForTheChosenCar () {
+	public void PaintShopSavesThePickedColourForTheChosenCar () {
 		PlayerPrefs.SetInt("CarId", 2);
 		PlayerPrefs.SetInt(GameSetting.CURRENT_PLAYER_CAR_COLORS[2], 2);
 		Host.Load(4);
@@ -158,7 +158,7 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void J8_LevelSelectSellsALevelOnlyForEnoughCoinsAndTickets () {
+	public void LevelSelectSellsALevelOnlyForEnoughCoinsAndTickets () {
 		PlayerPrefs.SetString(GameSetting.PLAYER_COINS_KEY, "29999");
 		Host.Load(6);
 		Assert.Equal("BCR 1", Text("CarName"));
@@ -180,7 +180,7 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void J8_PlayWithNoFuelShowsTheNoFuelPopupAndStays () {
+	public void PlayWithNoFuelShowsTheNoFuelPopupAndStays () {
 		PlayerPrefs.SetString("LEVEL3_LOCKED", GameSetting.UNLOCKED_KEY);
 		PlayerPrefs.SetInt(GameSetting.TOTAL_FUEL_KEY, 0);
 		Host.Load(6);
@@ -196,7 +196,7 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void J9_OkHidesThePopupAndRemovesItsTween () {
+	public void OkHidesThePopupAndRemovesItsTween () {
 		Host.Load(6);
 		Host.Command("clickLevel2");
 		GameObject box = GameObject.Find("MessageBox");
@@ -207,7 +207,7 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void J10_CountdownReleasesTheRace () {
+	public void CountdownReleasesTheRace () {
 		PlayerPrefs.SetInt("CarId", 1);
 		PlayerPrefs.SetInt(GameSetting.CURRENT_PLAYER_CAR_COLORS[1], 3);
 		Host.Load(3);
@@ -225,7 +225,7 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void J11_RacePlacesFollowTheDistanceDriven () {
+	public void RacePlacesFollowTheDistanceDriven () {
 		Host.Load(8);
 		for (int i = 1; i <= 4; i++)
 			Host.Command("move aicar" + (i == 1 ? "" : i.ToString()) + " " + 10 * i);
